@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public partial class Link : MonoBehaviour {
+
+	public Link() {
+	}
+
+	/// <summary>
+	/// Hands the address unchanged to the browser-side openWindow function.
+	/// </summary>
+	public void OpenLinkJSPlugin(string link)
+	{
+		openWindow(link);
+	}
+}
