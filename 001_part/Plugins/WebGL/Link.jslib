@@ -1,0 +1,5 @@
+mergeInto(LibraryManager.library, {
+    openWindow: function (link) {
+        window.open(UTF8ToString(link), "_blank");
+    }
+});
