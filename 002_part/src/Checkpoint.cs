@@ -69,16 +69,16 @@ public class Checkpoint : MonoBehaviour
                 _finishGUI.transform.FindChild("GUIGoNext").SendMessage("FailureSet", SendMessageOptions.DontRequireReceiver);
 
             }
-            if (Win)
+            else if (Win)
             {
                 if (PlayerPrefs.GetInt("Language") == 0)
                     _finishGUI.transform.FindChild("Text").GetComponent<GUIText>().text = "You win!";
                 else
                     _finishGUI.transform.FindChild("Text").GetComponent<GUIText>().text = "Ты победил!";
-                // The next level index is saved only when another level exists beyond it. With 5
-                // levels and level 2 loaded, 4 > 3 saves 3. With level 3 loaded, 4 > 4 saves
-                // nothing.
-                if (Application.levelCount - 1 > Application.loadedLevel + 1)
+                // The next level index is saved whenever a next level exists, the same test as the
+                // finish panel's Next Level. With 4 levels and level 2 loaded, 4 > 3 saves 3. With
+                // level 3 loaded, 4 > 4 saves nothing.
+                if (Application.levelCount > Application.loadedLevel + 1)
                     Events.SaveIntValue("Levels", Application.loadedLevel + 1);
             }
             else

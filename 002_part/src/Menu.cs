@@ -23,6 +23,7 @@ public class Menu : MonoBehaviour
         // Resets language to English whenever the menu loads.
         PlayerPrefs.SetInt("Language", 0);
         _menu = gameObject;
+        _gt = GetComponent<GUITexture>();
         Application.targetFrameRate = 70;
     }
     void Start()
@@ -39,8 +40,6 @@ public class Menu : MonoBehaviour
     }
     void OnMouseDown()
     {
-        // _gt is never assigned, so this line needs a GUITexture reference before the mouse
-        // handlers can run.
         _gt.color = new Color(0.5f, .5f, .5f, 0.2509804f);
         if (Type == 0)
         {
