@@ -21,6 +21,13 @@ public abstract class Play
         Engine.Run(frames);
     }
 
+    // The level, just after the countdown's GO.
+    protected static TestControl Race(int level)
+    {
+        Open("Level" + level, 155);
+        return Find<TestControl>("Player");
+    }
+
     protected static T Find<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();
@@ -31,5 +38,18 @@ public abstract class Play
         Input.Press(key);
         Engine.Run(frames);
         Input.Release(key);
+    }
+
+    // Holding C and tapping the key.
+    protected static void Cheat(KeyCode key)
+    {
+        Input.Press(KeyCode.C);
+        Hold(key, 1);
+        Input.Release(KeyCode.C);
+    }
+
+    protected static string FinishText()
+    {
+        return GameObject.Find("GUIFinish").transform.FindChild("Text").GetComponent<GUIText>().text;
     }
 }
