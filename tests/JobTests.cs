@@ -205,10 +205,14 @@ public class JobTests : Play
         Assert.Equal("You lose!", FinishText());
         Assert.Equal(new Color(1f, 0, 0, 0.2509804f), Find<GUITexture>("GUIGoNext").color);
         Assert.Equal(0, PlayerPrefs.GetInt("Levels"));
-        Race(1);
+        Transform craft = Race(1).transform;
         Cheat(KeyCode.F);
         Assert.Equal("You win!", FinishText());
         Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
+        Vector3 finished = craft.position;
+        Engine.Run(200);
+        Assert.Equal(finished, craft.position);
+        Assert.False(craft.FindChild("Model").GetComponent<Renderer>().enabled);
     }
 
     [Fact]

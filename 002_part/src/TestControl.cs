@@ -99,7 +99,6 @@ public class TestControl : MonoBehaviour
             if (_timerToGo >= 3)
             {
                 Move();
-                Jump();
                 JumpPhysics();
             }
             CameraController();
@@ -145,6 +144,9 @@ public class TestControl : MonoBehaviour
             }
             else
                 JumpFuel = Mathf.Clamp(JumpFuel + Time.deltaTime, 0, 8);
+            // The jump key is read here, every frame, so no press falls between physics steps.
+            if (!_destroyed && !_gameEnded)
+                Jump();
         }
         _timerToGo += Time.deltaTime;
     }
@@ -345,11 +347,11 @@ public class TestControl : MonoBehaviour
         if (Speed > 125f)
             _cameraTransform.rotation = Quaternion.Lerp(_cameraTransform.rotation, Quaternion.LookRotation(_t.position + new Vector3(_cameraRotateY * 4f, 2f, 0) - _cameraTransform.position), Time.deltaTime * 2);
 
-        if (_cameraTransform.position != Vector3.zero)
+        if (_cameraTransform.localPosition != CameraDefaultPosition + new Vector3(_cameraRotateY * _reverseMove, 0, 0))
         {
-            // Pulls the camera's world position towards the world origin by deltaTime units per
-            // step, working against the local offset Lerp above.
-            _cameraTransform.position = Vector3.MoveTowards(_cameraTransform.position, Vector3.zero, Time.deltaTime);
+            // Moves the camera the rest of the way to its offset, which the Lerp above only nears,
+            // by deltaTime units per step.
+            _cameraTransform.localPosition = Vector3.MoveTowards(_cameraTransform.localPosition, CameraDefaultPosition + new Vector3(_cameraRotateY * _reverseMove, 0, 0), Time.deltaTime);
         }
 
         if (Speed > 125f && _cameraTransform.localRotation != Quaternion.identity)
@@ -368,6 +370,7 @@ public class TestControl : MonoBehaviour
         GetComponent<Collider>().enabled = false;
         Instantiate(RespawnEffect, _t.position, Quaternion.identity);
         Speed = 0f;
+        GetComponent<Rigidbody>().velocity = Vector3.zero;
         GetComponent<AudioSource>().Stop();
         for (int i = 0; i < Particles.Length; i++)
         {
