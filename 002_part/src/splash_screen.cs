@@ -3,13 +3,13 @@ using UnityEngine.UI;
 
 public class splash_screen : MonoBehaviour {
     public GameObject image;
-    float a = 0;
-    float c;
-    float b = 1.5f;
+    float _fadeIn = 0;
+    float _alpha;
+    float _fadeOut = 1.5f;
 
 	// Use this for initialization
 	void Start () {
-        c = a;
+        _alpha = _fadeIn;
 	}
 	
 	// Update is called once per frame
@@ -19,15 +19,15 @@ public class splash_screen : MonoBehaviour {
 
         // Alpha rises by .01 per physics step up to 1.5, then falls back to zero; values above one
         // render fully opaque.
-        if (a < b)
+        if (_fadeIn < _fadeOut)
         {
-            a += .01f;
-            c = a;
+            _fadeIn += .01f;
+            _alpha = _fadeIn;
         }
-        else if(b > 0)
+        else if(_fadeOut > 0)
         { 
-            b -= .01f;
-            c = b;
+            _fadeOut -= .01f;
+            _alpha = _fadeOut;
         } 
         else
         {
@@ -36,7 +36,7 @@ public class splash_screen : MonoBehaviour {
     }
     void Update()
     {
-        GetComponent<Image>().color = new Color(1, 1, 1, c);
+        GetComponent<Image>().color = new Color(1, 1, 1, _alpha);
 
     }
 
