@@ -43,24 +43,24 @@ public class HueCube : MonoBehaviour
         // colour is (0.5, 1, 0).
         int i = (int)Mathf.Floor(h);
         float f = h - i;
-        float a = v * (1f - s);
-        float w = v * (1f - s * f);
-        float q = v * (1f - (s * (1f - f)));
+        float p = v * (1f - s);
+        float q = v * (1f - s * f);
+        float t = v * (1f - (s * (1f - f)));
 
         switch (i)
         {
             case 0:
-                r = v; g = q; b = a; break;
+                r = v; g = t; b = p; break;
             case 1:
-                r = w; g = v; b = a; break;
+                r = q; g = v; b = p; break;
             case 2:
-                r = a; g = v; b = q; break;
+                r = p; g = v; b = t; break;
             case 3:
-                r = a; g = w; b = v; break;
+                r = p; g = q; b = v; break;
             case 4:
-                r = q; g = a; b = v; break;
+                r = t; g = p; b = v; break;
             default:
-                r = v; g = a; b = w; break;
+                r = v; g = p; b = q; break;
         }
 
         return new Color(r, g, b, 1f);
