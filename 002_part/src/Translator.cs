@@ -40,8 +40,7 @@ public class Translator : MonoBehaviour
     void Update()
     {
         // Runs every frame, so text set by other code on these controls is overwritten each frame.
-        SystemLanguage currentLanguage = default_language;
-        Translate(menu, currentLanguage);
+        Translate(menu, default_language);
     }
     public static void Translate(Menu[] menu, SystemLanguage lang)
     {
