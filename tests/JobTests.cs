@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test a job of shared/JOBS.md, named after it.
+// One short test for each thing a player does in the game.
 public class JobTests : Play
 {
     [Fact]
-    public void Job01_Splash()
+    public void Splash()
     {
         Open("Splash", 100);
         Assert.True(Find<Image>("Splash").color.a > 0.9f);
@@ -19,7 +19,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job02_ResetScene()
+    public void ResetScene()
     {
         Open("Menu");
         Program.Click("Options");
@@ -30,7 +30,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job03_MainMenu()
+    public void MainMenu()
     {
         Open("Menu");
         Program.Click("Select");
@@ -56,7 +56,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job04_LevelUnlocking()
+    public void LevelUnlocking()
     {
         PlayerPrefs.SetInt("Levels", 2);
         Race(2);
@@ -71,7 +71,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job05_SoundSwitch()
+    public void SoundSwitch()
     {
         Open("Menu");
         Program.Click("Sound");
@@ -83,7 +83,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job06_MenuTexts()
+    public void MenuTexts()
     {
         Open("Menu");
         Assert.Equal("Play", GameObject.Find("Play").transform.GetChild(0).GetComponent<Text>().text);
@@ -97,7 +97,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job07_MenuBackdrop()
+    public void MenuBackdrop()
     {
         Open("Menu", 100);
         Transform camera = GameObject.Find("Main Camera").transform;
@@ -113,7 +113,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job08_Driving()
+    public void Driving()
     {
         TestControl player = Race(1);
         Hold(KeyCode.W, 60);
@@ -130,7 +130,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job09_Jump()
+    public void Jump()
     {
         TestControl player = Race(1);
         Engine.Run(320);
@@ -156,7 +156,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job10_CrashAndRespawn()
+    public void CrashAndRespawn()
     {
         TestControl player = Race(1);
         Hold(KeyCode.S, 20);
@@ -170,7 +170,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job11_Countdown()
+    public void Countdown()
     {
         Open("Level1");
         GUIText text = Find<GUIText>("GUIStartText");
@@ -187,7 +187,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job12_CheckpointsAndHints()
+    public void CheckpointsAndHints()
     {
         TestControl player = Race(1);
         Assert.Equal("Use W, A, S, D to move.", Find<GUIText>("GUITutorial").text);
@@ -197,7 +197,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job13_Finish()
+    public void Finish()
     {
         PlayerPrefs.SetInt("Levels", 0);
         Race(1);
@@ -216,7 +216,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job14_Rivals()
+    public void Rivals()
     {
         Open("Level1", 149);
         Transform rival = GameObject.Find("Enemy").transform;
@@ -230,7 +230,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job15_EndOfRaceButtons()
+    public void EndOfRaceButtons()
     {
         Race(1);
         Assert.False(GameObject.Find("Branding").transform.GetChild(0).gameObject.activeSelf);
@@ -254,7 +254,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job16_RaceKeys()
+    public void RaceKeys()
     {
         Race(2);
         Hold(KeyCode.R, 1);
@@ -268,7 +268,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job17_LevelLight()
+    public void LevelLight()
     {
         Open("Level1");
         Assert.Equal(new Color(1, 1, 1, 1), Find<Light>("Light").color);
@@ -282,7 +282,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job18_OutsideLink()
+    public void OutsideLink()
     {
         Open("Menu");
         TextWriter console = System.Console.Out;
@@ -294,7 +294,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job19_WheelSensing()
+    public void WheelSensing()
     {
         Race(1);
         Assert.True(Find<WheelState>("Wheel").Grounded);
@@ -304,7 +304,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job20_RainbowCube()
+    public void RainbowCube()
     {
         Open("Menu");
         pb_Object cube = Find<pb_Object>("Cube");
@@ -317,7 +317,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job21_SpinningDecor()
+    public void SpinningDecor()
     {
         Open("Menu", 10);
         Assert.Equal(20f, GameObject.Find("Decor").transform.eulerAngles.z, 3);
