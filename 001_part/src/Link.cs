@@ -2,9 +2,6 @@ using UnityEngine;
 
 public partial class Link : MonoBehaviour {
 
-	public Link() {
-	}
-
 	/// <summary>
 	/// Hands the address unchanged to the browser-side openWindow function.
 	/// </summary>
